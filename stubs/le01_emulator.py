@@ -42,20 +42,18 @@ def serve(master, mute):
         name, count = COMMANDS[cmd]
         args = [read_byte(master) for _ in range(count)]
         answer = []
+        line = " ".join([name] + [str(a) for a in args])
         if name == "SET_DISP_MODE":
             state["mode"] = args[0]
         elif name == "SET_CON_BKLT":
             state["contrast"], state["backlight"] = args
         elif name == "SET_SFR":
             sfr[args[0]] = args[1]
+            line = "SET_SFR 0x%02x %d" % tuple(args)
         elif name == "GET_LE01_STATUS":
             answer = [state["mode"], state["contrast"], state["backlight"]]
         elif name == "INIT_SERIAL":
             answer = [INIT_ACK]
-        if name == "SET_SFR":
-            line = "SET_SFR 0x%02x %d" % tuple(args)
-        else:
-            line = " ".join([name] + [str(a) for a in args])
         if answer:
             line += " -> " + " ".join(str(a) for a in answer)
         if mute:
