@@ -40,7 +40,7 @@ namespace LcdClockControler
         {
             // Each byte goes out only if the one before succeeded, so a failure can leave a
             // command half sent. The year is sent as its last two digits, so 2024 goes out as 24.
-            bool r =
+            return
              cdcio.sendByte((int)CMD.SET_NOW_TIME) &&
              cdcio.sendByte(dt.Year % 100) &&
              cdcio.sendByte(dt.Month) &&
@@ -49,7 +49,6 @@ namespace LcdClockControler
              cdcio.sendByte(dt.Hour) &&
              cdcio.sendByte(dt.Minute) &&
              cdcio.sendByte(dt.Second);
-            return r;
         }
 
         /// <summary>表示モードをセットする</summary>
