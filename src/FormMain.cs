@@ -230,10 +230,8 @@ namespace LcdClockControler
             catch { err = true; info(port + "のクローズ失敗."); } // エラー
             finally
             {
-#pragma warning disable 0168
                 try { cdcio.Dispose(); } // 破棄
-                catch (Exception ee) { if (!err) { err = true; info(port + "の破棄失敗."); } } // エラー
-#pragma warning restore 0168
+                catch { if (!err) { err = true; info(port + "の破棄失敗."); } } // エラー
             }
 
             // Success is judged from the port state rather than the absence of exceptions.
