@@ -417,7 +417,7 @@ namespace LcdClockControler
         /// <summary>選択日を補正し, 曜日を算出する</summary>
         private void changeDate()
         {
-            // 年月ごとに有効な日を計算し, 選択日がその値を超えていたらその値に修正する */
+            // 年月ごとに有効な日を計算し, 選択日がその値を超えていたらその値に修正する
             const int yearb = 2000;
             Calendar cc = new GregorianCalendar(); // カレンダー (日数取得用)
             // For example, selecting February 2001 while the 31st is chosen gives c = 28, so the
@@ -425,7 +425,7 @@ namespace LcdClockControler
             int c = cc.GetDaysInMonth(yearb + cbYear.SelectedIndex, cbMonth.SelectedIndex + 1); // 有効日取得
             if (c < cbDay.SelectedIndex + 1) { cbDay.SelectedIndex = c - 1; } // 以降なら置き換える
 
-            // 修正された日から曜日を算出する */
+            // 修正された日から曜日を算出する
             DateTime dt = cbMakeDataTime(); // CB値から生成
             cbWeek.SelectedIndex = (int)dt.DayOfWeek; // 曜日設定
         }
